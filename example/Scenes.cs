@@ -116,7 +116,7 @@ public static class Scenes {
 		foreach (string sun in new[] { "SunLight1", "SunLight2" })
 			Make (sun, null, 0f, 7f, 100f).AddComponent<Light> ().enabled = false;
 		Make ("GvrFPSCanvas");
-		Label ("AmmoCounter", null, "");
+		Label ("AmmoCounter", null, "").AddComponent<ammoUI> ();
 		Label ("TextUI", null, "").AddComponent<textUI> ();
 		Make ("WhiteFade").AddComponent<Image> ().gameObject.AddComponent<whiteFade> ();
 	}

@@ -72,6 +72,14 @@ namespace UnityEngine {
 				Send (go, "Awake");
 			foreach (GameObject go in objects.ToArray ())
 				Send (go, "OnLevelWasLoaded");
+			StartScripts ();
+		}
+
+		static void StartScripts () {
+			foreach (MonoBehaviour script in Scripts ().Where (script => !script.started)) {
+				script.started = true;
+				Call (script, "Start");
+			}
 		}
 
 		internal static void Add (GameObject go) {
@@ -139,18 +147,19 @@ namespace UnityEngine {
 			later.Add (Tuple.Create (Time.time + time, owner, action));
 		}
 
-		// One frame: physics, Start, Update, invokes, coroutines, OnGUI, then a requested scene load
+		// One frame: physics, Start, Update, coroutines, invokes, OnGUI, then a requested scene load
 		public static void Frame (float deltaTime) {
 			frame++;
 			Time.deltaTime = deltaTime;
 			Time.time += deltaTime;
 			Physics.Step (deltaTime);
-			foreach (MonoBehaviour script in Scripts ().Where (script => !script.started)) {
-				script.started = true;
-				Call (script, "Start");
-			}
+			StartScripts ();
 			foreach (MonoBehaviour script in Scripts ())
 				Call (script, "Update");
+			coroutines.RemoveAll (c => !c.owner.gameObject.activeInHierarchy);
+			foreach (Coroutine coroutine in coroutines.Where (c => c.wakeFrame <= frame && c.wakeTime <= Time.time).ToArray ())
+				if (coroutines.Contains (coroutine) && coroutine.owner.gameObject.activeInHierarchy && !Step (coroutine))
+					coroutines.Remove (coroutine);
 			foreach (var item in later.Where (item => item.Item1 <= Time.time).ToArray ()) {
 				later.Remove (item);
 				if (!item.Item2.destroyed)
@@ -160,10 +169,6 @@ namespace UnityEngine {
 						Console.Error.WriteLine (e);
 					}
 			}
-			coroutines.RemoveAll (c => !c.owner.gameObject.activeInHierarchy);
-			foreach (Coroutine coroutine in coroutines.Where (c => c.wakeFrame <= frame && c.wakeTime <= Time.time).ToArray ())
-				if (coroutines.Contains (coroutine) && coroutine.owner.gameObject.activeInHierarchy && !Step (coroutine))
-					coroutines.Remove (coroutine);
 			foreach (MonoBehaviour script in Scripts ())
 				Call (script, "OnGUI");
 			if (sceneToLoad != null) {

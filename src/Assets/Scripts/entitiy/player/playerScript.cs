@@ -24,6 +24,7 @@ public class playerScript : MonoBehaviour {
     private GameObject basementCollision;
     private GameObject outdoorCollision;
     private GameObject Wind;
+    private GameObject ammoCounter;
     private Light muzzleFlash, playerLight;
     private ParticleSystem muzzleParticle;
     private AudioSource playerSounds, horrorAmbient, outdoorAmbient;
@@ -138,6 +139,7 @@ public class playerScript : MonoBehaviour {
         {
             GameObject.Find("GvrFPSCanvas").gameObject.SetActive(true);
         }
+        ammoCounter = GameObject.Find("AmmoCounter");
         if (!uiAmmo)
         {
             GameObject.Find("AmmoCounter").gameObject.SetActive(false);
@@ -212,7 +214,7 @@ public class playerScript : MonoBehaviour {
             StartCoroutine("DelayedPlayerSound");
             pDie();
             GameObject.Find("Player").GetComponent<autowalker>().disableWalking();
-            GameObject.Find("AmmoCounter").gameObject.SetActive(false);
+            ammoCounter.SetActive(false);
             StartCoroutine(DelayedPlayerBlackFade(2.0f));
             StartCoroutine(SoundFadeOut(horrorAmbient, 5.0f, 0.0f));
             StartCoroutine (SoundFadeOut (bossAmbient, 5.0f, 0.0f));
@@ -584,7 +586,7 @@ public class playerScript : MonoBehaviour {
 
     
 		StartCoroutine (pWIn ());
-		GameObject.Find ("AmmoCounter").gameObject.SetActive(false);
+		ammoCounter.SetActive(false);
 		disableRespawn = true;
 		DoorCol.SetActive (false);
 		door.GetComponent<Collider> ().enabled = false;
