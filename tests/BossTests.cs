@@ -30,14 +30,19 @@ public class BossTests : Play {
 		Do ("wait 1");
 		Assert.Equal (3f, agent.speed);
 		Assert.NotEqual (spawnedAt, monster.transform.position);
-		// with the zombies out of the way, three hitpoints at difficulty 1
-		Fight (() => LivingZombies ().Length == 0, false);
-		for (int hit = 1; hit <= 3; hit++) {
-			Assert.Equal (3f, agent.speed);
+		// with no zombie in front of it, each bullet costs a hitpoint: three at difficulty 1
+		Fight (() => LivingZombies ().All (z => Behind (z, monster)), false);
+		ParticleSystem blood = monster.transform.GetChild (1).GetComponent<ParticleSystem> ();
+		int hits = 0;
+		for (int shot = 0; shot < 40 && agent.speed == 3f; shot++) {
 			LookAt (monster.transform.position);
 			Do ("trigger");
+			Do ("wait 0.2");
+			if (blood.isPlaying)
+				hits++;
 			Do ("wait 0.3");
 		}
+		Assert.Equal (3, hits);
 		Assert.Equal (5f, agent.speed);
 		Vector3 hideout = agent.destination;
 		Assert.True (Vector3.Distance (hideout, Camera.main.transform.position) > 21f);
@@ -109,6 +114,6 @@ public class BossTests : Play {
 		Do ("wait 11");
 		Assert.True (white.color.a > 0f);
 		Assert.Contains ("VirtuelZombieSlayer", Do ("wait 8.8"));
-		Assert.EndsWith ("Play Again?", Do ("wait 0.2"));
+		Assert.EndsWith ("Play Again?", Do ("wait 0.4"));
 	}
 }

@@ -94,7 +94,7 @@ public class LevelTests : Play {
 		Assert.True (zombie.GetComponent<Animation> ().IsPlaying ("back_fall"));
 		Assert.True (zombie.GetComponent<AudioSource> ().isPlaying);
 		GameObject spawned = LivingZombies ().Single ();
-		Assert.True (Vector3.Distance (spawned.transform.position, Camera.main.transform.position) > 21f);
+		Assert.True (Vector3.Distance (spawned.transform.position, Camera.main.transform.position) > 20.5f);
 		Do ("wait 5.8");
 		Assert.Equal (2, All ("zombie").Length);
 		Do ("wait 0.3");

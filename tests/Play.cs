@@ -46,12 +46,21 @@ public class Play {
 		return Do (FormattableString.Invariant ($"look {pitch} {yaw}"));
 	}
 
-	// Aims at the nearest living zombie (or the monster) within 20 and pulls the trigger, every 0.3 s until done
+	// Whether a bullet at t could hit the monster: t is near it or behind it
+	protected static bool Behind (GameObject t, GameObject monster) {
+		Vector3 me = Camera.main.transform.position, toT = t.transform.position - me, toMonster = monster.transform.position - me;
+		return Vector3.Dot (toT.normalized, toMonster.normalized) > 0.98f && toT.magnitude > toMonster.magnitude - 3f;
+	}
+
+	// Aims at the nearest living zombie (or the monster) within 20 and pulls the trigger, every 0.3 s until done;
+	// sparing the monster, it spares the zombies near it or behind it
 	protected static void Fight (Func<bool> done, bool monsterToo) {
 		while (!done ()) {
 			Vector3 me = Camera.main.transform.position;
+			GameObject monster = GameObject.Find ("monster");
 			GameObject target = LivingZombies ().Concat (monsterToo ? All ("monster") : new GameObject[0])
 				.Where (t => Vector3.Distance (t.transform.position, me) < 20f)
+				.Where (t => monsterToo || monster == null || !Behind (t, monster))
 				.OrderBy (t => Vector3.Distance (t.transform.position, me)).FirstOrDefault ();
 			if (target != null) {
 				LookAt (target.transform.position);
