@@ -46,7 +46,11 @@ public static class Host {
 			if (info == null)
 				continue;
 			ParameterInfo[] parameters = info.GetParameters ();
-			info.Invoke (script, parameters.Length == 0 ? null : new[] { Convert.ChangeType (arg, parameters[0].ParameterType) });
+			try {
+				info.Invoke (script, parameters.Length == 0 ? null : new[] { Convert.ChangeType (arg, parameters[0].ParameterType) });
+			} catch (TargetInvocationException e) {
+				Console.Error.WriteLine (e.InnerException);
+			}
 		}
 	}
 

@@ -36,14 +36,17 @@ namespace UnityEngine {
 	}
 
 	public class Animator : Behaviour {
-		Dictionary<string, bool> bools = new Dictionary<string, bool> ();
+		// Made on first use, so that copies of a prefab do not share it
+		Dictionary<string, bool> bools;
 
 		public void SetBool (string name, bool value) {
+			if (bools == null)
+				bools = new Dictionary<string, bool> ();
 			bools[name] = value;
 		}
 
 		public bool GetBool (string name) {
-			return bools.ContainsKey (name) && bools[name];
+			return bools != null && bools.ContainsKey (name) && bools[name];
 		}
 	}
 

@@ -22,14 +22,10 @@ namespace UnityEngine {
 		public static string sceneName { get; private set; }
 		public static bool quit { get; internal set; }
 
-		// Forgets all scenes, prefabs and objects, and sets the clock to 0
+		// Forgets all scenes and prefabs and sets the clock to 0; a scene is loaded next
 		public static void Reset () {
-			objects.Clear ();
 			scenes.Clear ();
 			prefabs.Clear ();
-			coroutines.Clear ();
-			later.Clear ();
-			Physics.Clear ();
 			Time.time = 0f;
 			quit = false;
 			sceneToLoad = null;
@@ -158,16 +154,12 @@ namespace UnityEngine {
 				Call (script, "Update");
 			coroutines.RemoveAll (c => !c.owner.gameObject.activeInHierarchy);
 			foreach (Coroutine coroutine in coroutines.Where (c => c.wakeFrame <= frame && c.wakeTime <= Time.time).ToArray ())
-				if (coroutines.Contains (coroutine) && coroutine.owner.gameObject.activeInHierarchy && !Step (coroutine))
+				if (coroutine.owner.gameObject.activeInHierarchy && !Step (coroutine))
 					coroutines.Remove (coroutine);
 			foreach (var item in later.Where (item => item.Item1 <= Time.time).ToArray ()) {
 				later.Remove (item);
 				if (!item.Item2.destroyed)
-					try {
-						item.Item3 ();
-					} catch (Exception e) {
-						Console.Error.WriteLine (e);
-					}
+					item.Item3 ();
 			}
 			foreach (MonoBehaviour script in Scripts ())
 				Call (script, "OnGUI");

@@ -15,15 +15,9 @@ namespace UnityEngine {
 			return copy;
 		}
 
-		public static void Destroy (Object obj) {
-			Destroy (obj, 0f);
-		}
-
-		public static void Destroy (Object obj, float t) {
-			GameObject go = obj as GameObject;
-			if (go == null)
-				((Component)obj).gameObject.components.Remove ((Component)obj);
-			else if (t > 0f)
+		public static void Destroy (Object obj, float t = 0f) {
+			GameObject go = (GameObject)obj;
+			if (t > 0f)
 				Engine.Later (t, go, () => Destroy (go));
 			else
 				go.Remove ();
@@ -48,7 +42,6 @@ namespace UnityEngine {
 		public int layer;
 		public Transform transform { get; private set; }
 		public GameObject gameObject { get { return this; } }
-		public override string name { get; set; }
 		public bool activeSelf { get { return active; } }
 		public bool activeInHierarchy { get { return active && !destroyed && (transform.parent == null || transform.parent.gameObject.activeInHierarchy); } }
 
@@ -133,7 +126,6 @@ namespace UnityEngine {
 		public Vector3 localPosition;
 		public Quaternion localRotation = Quaternion.identity;
 		public Transform parent { get; private set; }
-		public int childCount { get { return children.Count; } }
 
 		public Vector3 position {
 			get { return parent == null ? localPosition : parent.position + parent.rotation * localPosition; }
