@@ -23,13 +23,13 @@ public static class Host {
 			Click (words[1], words.Length > 2 ? words[2] : null);
 			break;
 		case "look":
-			Camera.main.transform.parent.rotation = Quaternion.Euler (new Vector3 (float.Parse (words[1]), float.Parse (words[2]), 0f));
+			Camera.main.transform.parent.rotation = Quaternion.Euler (new Vector3 (Number (words[1]), Number (words[2]), 0f));
 			break;
 		case "trigger":
 			GvrViewer.Instance.Triggered = true;
 			break;
 		case "wait":
-			frames = Math.Max (1, (int)Math.Round (float.Parse (words[1]) / FrameTime));
+			frames = Math.Max (1, (int)Math.Round (Number (words[1]) / FrameTime));
 			break;
 		}
 		for (int i = 0; i < frames && !Engine.quit; i++) {
@@ -37,6 +37,10 @@ public static class Host {
 			GvrViewer.Instance.Triggered = false;
 		}
 		return Screen ();
+	}
+
+	static float Number (string word) {
+		return float.Parse (word, System.Globalization.CultureInfo.InvariantCulture);
 	}
 
 	// What a UI button or toggle does: calls the public method on the active scripts that have it

@@ -8,7 +8,6 @@ namespace UnityEngine {
 	}
 
 	public class AudioSource : Behaviour {
-		public AudioClip clip;
 		public float volume = 1f;
 		public bool loop;
 		public bool isPlaying { get; private set; }

@@ -132,7 +132,6 @@ namespace UnityEngine {
 	}
 
 	public struct Ray {
-		public Vector3 origin, direction;
 	}
 
 	public static class Mathf {
