@@ -52,10 +52,10 @@ public class Play {
 		return Vector3.Dot (toT.normalized, toMonster.normalized) > 0.98f && toT.magnitude > toMonster.magnitude - 3f;
 	}
 
-	// Aims at the nearest living zombie (or the monster) within 20 and pulls the trigger, every 0.3 s until done;
-	// sparing the monster, it spares the zombies near it or behind it
+	// Aims at the nearest living zombie (or the monster) within 20 and pulls the trigger, every 0.3 s until done
+	// (or 300 s have gone); sparing the monster, it spares the zombies near it or behind it
 	protected static void Fight (Func<bool> done, bool monsterToo) {
-		while (!done ()) {
+		for (float end = Time.time + 300f; !done () && Time.time < end;) {
 			Vector3 me = Camera.main.transform.position;
 			GameObject monster = GameObject.Find ("monster");
 			GameObject target = LivingZombies ().Concat (monsterToo ? All ("monster") : new GameObject[0])
