@@ -143,13 +143,13 @@ namespace UnityEngine {
 			later.Add (Tuple.Create (Time.time + time, owner, action));
 		}
 
-		// One frame: physics, Start, Update, coroutines, invokes, OnGUI, then a requested scene load
+		// One frame: Start, physics, Update, coroutines, invokes, OnGUI, then a requested scene load
 		public static void Frame (float deltaTime) {
 			frame++;
 			Time.deltaTime = deltaTime;
 			Time.time += deltaTime;
-			Physics.Step (deltaTime);
 			StartScripts ();
+			Physics.Step (deltaTime);
 			foreach (MonoBehaviour script in Scripts ())
 				Call (script, "Update");
 			coroutines.RemoveAll (c => !c.owner.gameObject.activeInHierarchy);
