@@ -179,7 +179,11 @@ public class LevelTests : Play {
 		Vector3 at = Position ("Player");
 		Assert.InRange (at.x, 3f, 3.3f);
 		Assert.Equal ((1.78f, 0f), (at.y, (float)System.Math.Round (at.z, 3)));
-		ToggleWalking (90f);
+		// Looking at the feet for more than a frame stops walking once
+		Do ("look 70 90");
+		Do ("wait 0.01");
+		Assert.False (autowalker.IsWalkingNow);
+		Do ("look 0 90");
 		at = Position ("Player");
 		Do ("wait 0.5");
 		Assert.Equal (at, Position ("Player"));

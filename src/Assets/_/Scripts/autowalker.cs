@@ -8,6 +8,7 @@ public class autowalker : MonoBehaviour {
 	private float speed;
 	bool wallCollision;
 	private bool once;
+	private bool lookedDown;
 	private double thresholdAngle;
 	private float yOffset;
 	private Transform mainCamera;
@@ -62,6 +63,7 @@ public class autowalker : MonoBehaviour {
                 	//isAbleToWalk is false at menu and at player's death 
                 	if (isAbleToWalk) {
                 		//Defining the dest direction, if player is still looking at his feet, set to standing position
+                		if (!lookedDown)
                     		IsWalkingNow = !IsWalkingNow;
                 	} else {
                 		//Do absolutely nothing, player is not supposed to move at these areas
@@ -90,6 +92,7 @@ public class autowalker : MonoBehaviour {
                 	//isAbleToWalk is false at menu and at player's death 
                 	if (isAbleToWalk) {
                 		//Defining the dest direction, if player is still looking at his feet, set to standing position
+                		if (!lookedDown)
                     		IsWalkingNow = !IsWalkingNow;
                 	} else {
                 		//Do absolutely nothing, player is not supposed to move at these areas
@@ -97,6 +100,8 @@ public class autowalker : MonoBehaviour {
                 }
             }
 		}
+		//Toggle only when the look reaches the feet, not in every frame it stays there
+		lookedDown = mainCamera.transform.eulerAngles.x >= 60.0f && mainCamera.transform.eulerAngles.x <= 90;
 	}
 
 	IEnumerator LookDownReload() {
