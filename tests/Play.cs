@@ -38,10 +38,10 @@ public class Play {
 		Do ("wait 6");
 	}
 
-	// Turns the head toward a point
+	// Turns the head toward a point, never down to the feet, where looking toggles walking
 	protected static string LookAt (Vector3 target) {
 		Vector3 d = target - Camera.main.transform.position;
-		double pitch = -Math.Atan2 (d.y, Math.Sqrt (d.x * d.x + d.z * d.z)) * 180 / Math.PI;
+		double pitch = Math.Min (59, -Math.Atan2 (d.y, Math.Sqrt (d.x * d.x + d.z * d.z)) * 180 / Math.PI);
 		double yaw = Math.Atan2 (d.x, d.z) * 180 / Math.PI;
 		return Do (FormattableString.Invariant ($"look {pitch} {yaw}"));
 	}
