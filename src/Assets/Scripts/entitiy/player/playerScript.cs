@@ -69,8 +69,8 @@ public class playerScript : MonoBehaviour {
         animator = player.GetComponent<Animator>();
         rightHand = player.transform.GetChild(0).gameObject;
         leftHand = player.transform.GetChild(1).gameObject;
-        flashlight = ( (GameObject)leftHand.transform.GetChild(0).gameObject.transform.GetChild(0).gameObject).GetComponent<Light>();
-        body = (GameObject)(this.gameObject.transform.GetChild(2)).gameObject;
+        flashlight = leftHand.transform.GetChild(0).gameObject.transform.GetChild(0).gameObject.GetComponent<Light>();
+        body = this.gameObject.transform.GetChild(2).gameObject;
         playerLight = player.transform.GetChild(3).gameObject.GetComponent<Light>();
         doorcloseTrigger = GameObject.Find("DoorTrigger").gameObject;
         outdoorTrigger = GameObject.Find("OutdoorTrigger").gameObject;
@@ -174,9 +174,7 @@ public class playerScript : MonoBehaviour {
         int index = 1;
         for (int i = 0; i < mileStones.Length; ++i)
         {
-            int val = offset * index;
-            int temp = val + difference;
-            difference = temp;
+            difference += offset * index;
             mileStones[i] = difference;
             ++index;
         }
@@ -462,10 +460,9 @@ public class playerScript : MonoBehaviour {
 			float originalRange = sunlight2.range;
 
 			double newRange = originalRange + amplitude;
-			System.Single double2float = System.Convert.ToSingle(newRange);
 
 			amplitude = amplitude / speed * 0.5 + 0.5;
-			sunlight2.range = double2float;
+			sunlight2.range = System.Convert.ToSingle(newRange);
 			yield return null; 
 		}
 	}
@@ -480,10 +477,9 @@ public class playerScript : MonoBehaviour {
 			float originalDistance = RenderSettings.fogEndDistance;
 
 			double newDistance = originalDistance + amplitude;
-			System.Single double2float = System.Convert.ToSingle(newDistance);
 
 			amplitude = amplitude / speed * 0.5 + 0.5;
-			RenderSettings.fogEndDistance = double2float;
+			RenderSettings.fogEndDistance = System.Convert.ToSingle(newDistance);
 			yield return null; 
 		}
 	}
