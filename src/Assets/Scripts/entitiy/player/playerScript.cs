@@ -53,7 +53,7 @@ public class playerScript : MonoBehaviour {
     private bool winOnce, unlockDoorOnce; // used so that disableRespawn is called once
     private static bool disableRespawn;
     private int maxScoreTime;
-    private bool doorClosed, whiteFaceOnce, stopIncreasingAmbient;
+    private bool doorClosed, whiteFadeOnce, stopIncreasingAmbient;
     private bool bossSpawned;
 
     /// <summary>
@@ -107,7 +107,7 @@ public class playerScript : MonoBehaviour {
         winOnce = false;
         disableRespawn = false;
         doorClosed = false;
-        whiteFaceOnce = false;
+        whiteFadeOnce = false;
         stopIncreasingAmbient = false;
 
         bulletsPerMag = 12;
@@ -390,7 +390,7 @@ public class playerScript : MonoBehaviour {
        
     }
 
-    IEnumerator pWIn()
+    IEnumerator pWin()
     {
         yield return new WaitForSeconds (5.0f);
         animator.SetBool ("pWin", true);
@@ -581,7 +581,7 @@ public class playerScript : MonoBehaviour {
 		StartCoroutine ("DisableFog");
 
     
-		StartCoroutine (pWIn ());
+		StartCoroutine (pWin ());
 		ammoCounter.SetActive(false);
 		disableRespawn = true;
 		DoorCol.SetActive (false);
@@ -652,7 +652,7 @@ public class playerScript : MonoBehaviour {
 		}
 
 
-		if (col.gameObject.name == "OutdoorTrigger" && !whiteFaceOnce) 
+		if (col.gameObject.name == "OutdoorTrigger" && !whiteFadeOnce) 
 		{
 
 			StartCoroutine(Gamewon(20f));
@@ -662,7 +662,7 @@ public class playerScript : MonoBehaviour {
 			StartCoroutine ("AmbientIntensity");
 			StartCoroutine (SoundFadeOut (outdoorAmbient, 5.0f, 15.0f));
 			stopIncreasingAmbient = true;
-			whiteFaceOnce = true;
+			whiteFadeOnce = true;
         }
 	}
 
