@@ -17,14 +17,14 @@ public class zombieScript : MonoBehaviour {
 	//Other
 	private GameObject player;
 	private bool vibrating, isDead, ready, vibrationStatus, disableRespawn, focusPlayer, isPlayerDeath;
-	private int vibrataions; //vibrations
+	private int vibrations;
 
 	//agent speed
 	private float speed;
 
 	void Start()
 	{
-		vibrataions = 100;
+		vibrations = 100;
 		vibrating = false;
 		isDead = false;
 		ready = true;
@@ -86,14 +86,14 @@ public class zombieScript : MonoBehaviour {
 
 	//vibration during actack of zombie
 	void startVibration(){
-		if (vibrataions > 0) {
+		if (vibrations > 0) {
 			//vibrate 100 times
 			Handheld.Vibrate ();
 			//reduce the vibration variable
-			vibrataions--;
+			vibrations--;
 
 		}
-		if (vibrataions == 0) {
+		if (vibrations == 0) {
 			//end vibration
 			vibrating = false;
 		}

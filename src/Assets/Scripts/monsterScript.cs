@@ -14,7 +14,7 @@ public class monsterScript : MonoBehaviour {
 	bool fleeing;
 	bool vibrating;
 	bool vibrationStatus;
-	int vibrataions;
+	int vibrations;
 	int lives;
 	int hitpoints;
 	int currenthitpoints;
@@ -42,7 +42,7 @@ public class monsterScript : MonoBehaviour {
 		fleeing = false;
 		player = GameObject.Find ("Player").gameObject;
 		difficulty = menuNavigatorScript.difficulty;
-		vibrataions = 100;
+		vibrations = 100;
 		vibrating = false;
 		vibrationStatus = menuNavigatorScript.Vibration;
 
@@ -280,12 +280,12 @@ public class monsterScript : MonoBehaviour {
 
 	private void startVibration()
 	{
-		if (vibrataions > 0) 
+		if (vibrations > 0) 
 		{
 			Handheld.Vibrate ();
-			vibrataions--;
+			vibrations--;
 		}
-		if(vibrataions == 0)
+		if(vibrations == 0)
 		{
 			vibrating = false;
 		}
