@@ -67,7 +67,7 @@ public struct HSBColor {
         }
             
         ret.h *= 1.0f/360.0f;
-        ret.s = (dif/max) * (float)1.0;
+        ret.s = dif/max;
         ret.b = max;
 
         return ret;
