@@ -78,7 +78,7 @@ public class autowalker : MonoBehaviour {
 			}
 
 			if (wallCollision) {
-				Vector3 forward = new Vector3(mainCamera.transform.forward.x, 0, mainCamera.transform.forward.z).normalized * -3.0f * Time.deltaTime;   
+				Vector3 forward = new Vector3(mainCamera.transform.forward.x, 0, mainCamera.transform.forward.z).normalized * -speed * Time.deltaTime;   
 				Quaternion q = Quaternion.Euler(new Vector3(0, -transform.rotation.eulerAngles.y, 0));
 				transform.Translate(q * forward); 
 			}
