@@ -440,7 +440,6 @@ public class playerScript : MonoBehaviour {
 
 	IEnumerator AmbientIntensity()
 	{
-		float startRange = RenderSettings.ambientIntensity;
 		while (RenderSettings.ambientIntensity < 1.0f)
 		{
 			RenderSettings.ambientIntensity += 0.01f;
